@@ -366,7 +366,7 @@ public class ConverseStates : MonoBehaviour {
 					// Besides the join, this sets GlobalScript.finale, which starts the scripted
 					// flight in LateUpdate and keeps player control off.
 					ConversationManager.atConvEnd = () => {
-						GlobalScript.JoinPluto(3);
+						GlobalScript.JoinPluto(5);
 						GlobalScript.getPlayer().SendMessage("Detatch");
 						GlobalScript.Finale();
 					};
