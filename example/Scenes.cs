@@ -141,7 +141,7 @@ public static class Scenes
         start.asteroidCount = 330;
         start.generateRadius = 330f;
         start.asteroidDistance = 10f;
-        start.asteroidsBeforeYield = 5;
+        start.asteroidsBeforeYield = 2;
         start.minASize = new Vector3(1, 1, 1);
         start.maxASize = new Vector3(2, 2, 2);
         start.asteroidPrefab = asteroid;
