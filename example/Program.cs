@@ -63,8 +63,8 @@ public static class Program
     {
         foreach (GameObject go in Engine.objects)
         {
-            bool mark = go.transform.parent?.gameObject.GetComponent<Text>() != null;
-            if (!mark && shown.TryGetValue(go, out bool wasShown) && wasShown != go.activeSelf)
+            bool isMark = go.transform.parent?.gameObject.GetComponent<Text>() != null;
+            if (!isMark && shown.TryGetValue(go, out bool wasShown) && wasShown != go.activeSelf)
                 Console.WriteLine((go.activeSelf ? "shown: " : "hidden: ") + go.name);
             shown[go] = go.activeSelf;
 
@@ -79,9 +79,10 @@ public static class Program
             string marks = string.Concat(new[] { "Up", "Down", "End" }
                 .Where(mark => go.transform.FindChild(mark)?.gameObject.activeSelf == true)
                 .Select(mark => " [" + mark + "]"));
-            if (!said.TryGetValue(text, out string before) || before != text.text + marks)
-                Console.WriteLine(go.name + ": " + text.text + marks);
-            said[text] = text.text + marks;
+            string line = text.text + marks;
+            if (text.text != "" && (!said.TryGetValue(text, out string before) || before != line))
+                Console.WriteLine(go.name + ": " + line);
+            said[text] = line;
         }
 
         GameObject player = GameObject.Find("PlutoPivot");
