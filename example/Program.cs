@@ -85,8 +85,10 @@ public static class Program
             said[text] = line;
         }
 
+        if (frames % 60 != 0)
+            return;
         GameObject player = GameObject.Find("PlutoPivot");
-        if (frames % 60 != 0 || player == null)
+        if (player == null)
             return;
         Transform target = player.GetComponent<OrbitBody>().targetBody;
         Console.WriteLine(
