@@ -117,7 +117,7 @@ public static class Scenes
             planet.AddComponent<PlanetCollision>();
             planet.AddComponent<ConversationStart>().conversationTarget = conversation;
 
-            GameObject label = Make(PlanetNames[p] + "Label", planet.transform, new Vector3(0, 10, distance));
+            GameObject label = Make(PlanetNames[p] + "Label", planet.transform, new Vector3(distance, 10, 0));
             label.AddComponent<CameraFacingBillboard>();
             ScaleWithDistanceToObject scaling = label.AddComponent<ScaleWithDistanceToObject>();
             scaling.minScale = new Vector3(1, 1, 1);

@@ -43,12 +43,11 @@ public class OrbitScript : MonoBehaviour
         }
         else
         {
-            // The angle is in degrees here while Sin and Cos take radians, so the body may be
-            // moved away from where it was placed.
+            // The angle is in degrees, so it is turned into radians for Sin and Cos.
             transform.position = new Vector3(
-                Mathf.Sin(angle) * distance,
+                Mathf.Cos(angle * Mathf.Deg2Rad) * distance,
                 transform.position.y,
-                Mathf.Cos(angle) * distance
+                Mathf.Sin(angle * Mathf.Deg2Rad) * distance
             );
         }
     }
@@ -61,7 +60,7 @@ public class OrbitScript : MonoBehaviour
             transform.Rotate(0, -rotateSpeed * Time.deltaTime, 0);
 
             // Move true orbit moons in plane that includes their position.
-            if (transform.position.y > 1f)
+            if (obliqueAxis.magnitude > 0f)
             {
                 // Angular speed scales with 66 divided by distance, so a body at distance 132
                 // turns half as fast as one at 66.

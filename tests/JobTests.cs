@@ -224,6 +224,8 @@ public class JobTests
 
         Assert.True(Play.RunUntil(() => !phaeton.activeSelf, 600));
         Transform ceres = Play.Obj("Ceres(Clone)").transform;
+        // Ceres's orbit starts where it was put.
+        Play.Run(1);
         Assert.InRange((ceres.position - phaeton.transform.position).magnitude, 0f, 0.5f);
         Assert.Equal(0.5f, Play.Obj("Pluto").transform.localScale.x);
         Assert.True(Play.RunUntil(() => Play.Player.GetComponent<OrbitScript>() != null, 600));
