@@ -35,6 +35,9 @@ public class PlayerCollision : MonoBehaviour
         if (invincibilityTimer < 0)
             invincibilityTimer = 0;
 
+        if (audioCooldown > 0)
+            audioCooldown -= Time.deltaTime;
+
         if (GlobalScript.orbiting)
         {
             pushForce = 0f;
@@ -53,12 +56,6 @@ public class PlayerCollision : MonoBehaviour
     {
         if (GlobalScript.finale)
             return;
-
-        // This cooldown only counts down while collisions keep arriving, so the gap between sounds
-        // depends on how often hits happen.
-        if (audioCooldown > 0)
-            audioCooldown -= Time.deltaTime;
-        
 
         if (other.gameObject.tag == "Planet")
         {
@@ -101,7 +98,7 @@ public class PlayerCollision : MonoBehaviour
             if (audioCooldown <= 0)
             {
                 aSource.PlayOneShot(asteroidHit, volume);
-                // Adds one to the cooldown, with a unit that depends on how collisions reduce it.
+                // Adds one second to the cooldown.
                 audioCooldown++;
             }
 
