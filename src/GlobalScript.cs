@@ -132,7 +132,7 @@ public class GlobalScript : MonoBehaviour {
 					++finaleStage;
 				}
 			} else if (finaleStage == 1) {
-				GameObject newPlanet = (GameObject)Instantiate(CeresPrefab, planets[4].transform.position, Quaternion.identity);
+				GameObject newPlanet = Instantiate(CeresPrefab, planets[4].transform.position, Quaternion.identity);
 				planets[4].SetActive(false);
 				// The reference is reassigned so that stage 2 looks at the new instance instead of
 				// the hidden object.
